@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ShowInScene : MonoBehaviour
+{
+
+	void OnEnable() {		
+		if (Application.loadedLevel == 0) {
+			gameObject.SetActiveRecursively(false);
+		}
+	}
+	
+}
