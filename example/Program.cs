@@ -33,7 +33,7 @@ public static class Program
 		Print("play scene loaded");
 		for (int i = 0; i < 3; i++) ChallengeManager.CheckChallengeType(ChanllengeType.Play, 1);
 		if (ChallengeManager.HasFinishedCurrentChallenge()) ChallengeManager.FinishedCurrentChallenge();
-		Print("3 games, challenge done");
+		Print("challenge finished");
 
 		s.Multi.OnlineBt.SetActive(true);
 		Frames(20);
@@ -45,14 +45,15 @@ public static class Program
 		Scene.Click(s.Dialogs.CommonOk);
 		Frames(1);
 		Print("OK clicked");
-		PlayerPrefs.SetInt("ChestPrice", 100);
+		PlayerPrefs.SetInt("ChestPrice", 60);
 		Frames(1);
-		Print("next box costs 100");
+		Print("next box costs 60");
 		GUI.touch = new Vector2(10, 300);
 		Frames(1);
 		GUI.touch = new Vector2(-1, -1);
 		Print("SetMultiButton touched");
 		Scene.Click(s.Video.UnityAds);
+		Frames(1);
 		Print("video watched");
 
 		Rect r = s.Viewport.camera.rect;

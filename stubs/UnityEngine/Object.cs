@@ -56,7 +56,7 @@ namespace UnityEngine
 		{
 			bool was = activeInHierarchy;
 			activeSelf = value;
-			if (was || !value) return;
+			if (was) return;
 			foreach (Component c in transform.GetComponentsInChildren<Component>())
 				if (c.gameObject.activeInHierarchy) Enable(c);
 		}
