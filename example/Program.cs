@@ -15,7 +15,7 @@ public static class Program
 		Debug.Log(string.Format("{0,-22}| challenge \"{1}\" {2} | online {3}{4} | box {5}{6} | coins {7} | shows {8}{9}", what,
 			s.Challenge.Content.text, s.Challenge.Progress.text, s.Online.OnlineTime.text, Pulse(s.Online.OnlineTimeScale),
 			s.Box.boxNumNeed.text, Pulse(s.Box.GetComponent<TweenScale>()), SaveAndLoad.GetCoins(),
-			s.Online.gameObject.activeSelf ? "online" : s.Box.gameObject.activeSelf ? "box" : "video",
+			s.Shown(),
 			s.Dialogs.Common.activeSelf ? " | " + s.Dialogs.CommonTitle.text + ": " + s.Dialogs.CommonContent.text : ""));
 	}
 

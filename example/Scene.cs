@@ -95,6 +95,12 @@ public class Scene
 		Send("OnGUI");
 	}
 
+	// The one of MultiBT's buttons that shows.
+	public string Shown()
+	{
+		return Online.gameObject.activeSelf ? "online" : Box.gameObject.activeSelf ? "box" : "video";
+	}
+
 	public static void Click(Component button)
 	{
 		button.gameObject.SendMessage("OnClick");

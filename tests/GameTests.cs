@@ -106,7 +106,7 @@ public class GameTests
 	string Shown()
 	{
 		s.Multi.SetMultiButton();
-		return s.Online.gameObject.activeSelf ? "online" : s.Box.gameObject.activeSelf ? "box" : "video";
+		return s.Shown();
 	}
 
 	[Fact]
