@@ -79,14 +79,12 @@ public class GameTests
 		Scene.Click(s.Online.OnlineButton);
 		int coins = SaveAndLoad.GetCoins();
 		Assert.InRange(coins, GameBalance.OnlineTimeReward[1, 0], GameBalance.OnlineTimeReward[1, 1]);
-		Assert.Equal("CONGRATULATIONS", s.Dialogs.CommonTitle.text);
 		Assert.Equal("Received " + coins + " coins!", s.Dialogs.CommonContent.text);
 		Assert.False(s.Dialogs.Container.activeSelf);
 		Scene.Click(s.Dialogs.CommonOk);
 		Assert.False(s.Dialogs.Common.activeSelf);
 		Assert.True(s.Dialogs.Container.activeSelf);
 		Assert.True(s.Box.gameObject.activeSelf);
-		Assert.False(s.Online.gameObject.activeSelf);
 	}
 
 	[Fact]

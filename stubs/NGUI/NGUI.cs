@@ -1,4 +1,4 @@
-// Stand-in for NGUI: the label, sprite, button, tween and event delegate that the game's UI uses; nothing is drawn.
+// Stand-in for NGUI: labels, sprites, buttons, tweens and event delegates; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 

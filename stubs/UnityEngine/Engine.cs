@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): application, time, screen, device, saved prefs, resources and GUI.
+// Stand-in for Unity's engine (UnityEngine): time, device, prefs, resources and GUI.
 using System.Collections.Generic;
 using System.IO;
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): objects, components, the hierarchy and the loaded scene.
+// Stand-in for Unity's engine (UnityEngine): objects, components and the scene.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): cameras, meshes, materials, textures and renderers; nothing is drawn.
+// Stand-in for Unity's engine (UnityEngine): cameras, meshes and textures; nothing is drawn.
 using System.Linq;
 
 namespace UnityEngine
