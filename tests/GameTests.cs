@@ -184,7 +184,6 @@ public class GameTests
 	public void CombineMergesTheParts()
 	{
 		Transform character = Scene.Character();
-		Transform hat = character.GetComponentInChildren<MeshRenderer>().transform;
 		Util.CharacterCombiner.Combine(character);
 		SkinnedMeshRenderer merged = character.GetComponentsInChildren<SkinnedMeshRenderer>(true)[0];
 		Assert.Equal(12, merged.sharedMesh.vertexCount);
@@ -192,10 +191,16 @@ public class GameTests
 		Assert.Equal(new Vector2(0.8f, 1), merged.sharedMesh.uv[7]);
 		Assert.Equal(new Vector2(1, 0.5f), merged.sharedMesh.uv[11]);
 		Assert.Equal(new[] { "Hip", "Spine", "Hip", "Spine", "Hat" }, System.Array.ConvertAll(merged.bones, b => b.name));
-		Assert.Equal(12, merged.sharedMesh.boneWeights.Length);
+		Assert.Equal(2, merged.sharedMesh.boneWeights[4].boneIndex0);
+		Assert.Equal(4, merged.sharedMesh.boneWeights[11].boneIndex0);
 		Assert.Equal(5, merged.sharedMesh.bindposes.Length);
 		Assert.Equal(160, merged.sharedMaterial.mainTexture.width);
-		Assert.False(hat.gameObject.activeSelf);
+		Assert.Null(character.GetComponentInChildren<MeshRenderer>());
 		Assert.Single(character.GetComponentsInChildren<SkinnedMeshRenderer>());
+
+		character = Scene.Character();
+		foreach (Renderer r in character.GetComponentsInChildren<Renderer>()) r.sharedMaterial.mainTexture = null;
+		Util.CharacterCombiner.Combine(character);
+		Assert.Equal(new Vector2(4f / 12, 0), character.GetComponentInChildren<SkinnedMeshRenderer>().sharedMesh.uv[4]);
 	}
 }

@@ -31,7 +31,10 @@ namespace Util {
 					textures.Add(smr.sharedMaterial.mainTexture as Texture2D);
 					width += smr.sharedMaterial.mainTexture.width;
 					height += smr.sharedMaterial.mainTexture.height;
+				} else {
+					textures.Add(Texture2D.whiteTexture);
 				}
+				var offset = bones.Count;
 				foreach (var t in smr.bones) {
 					foreach (var b in allbones) {
 						if (b.name != t.name) continue;
@@ -40,7 +43,14 @@ namespace Util {
 					}
 				}
 				binds.AddRange(smr.sharedMesh.bindposes);
-				boneweights.AddRange(smr.sharedMesh.boneWeights);
+				foreach (var w in smr.sharedMesh.boneWeights) {
+					var bw = w;
+					bw.boneIndex0 += offset;
+					bw.boneIndex1 += offset;
+					bw.boneIndex2 += offset;
+					bw.boneIndex3 += offset;
+					boneweights.Add(bw);
+				}
 				smr.gameObject.SetActive(false);
 			}
 		
@@ -63,9 +73,10 @@ namespace Util {
 				boneweights.AddRange(bws);
 				bones.Add(mr.transform);
 				binds.Add(Matrix4x4.identity);
-				textures.Add(mr.sharedMaterial.mainTexture as Texture2D);
-				width += mr.sharedMaterial.mainTexture.width;
-				height += mr.sharedMaterial.mainTexture.height;
+				var texture = mr.sharedMaterial.mainTexture as Texture2D ?? Texture2D.whiteTexture;
+				textures.Add(texture);
+				width += texture.width;
+				height += texture.height;
 				mr.gameObject.SetActive(false);
 			}
 		

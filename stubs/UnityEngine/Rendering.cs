@@ -55,6 +55,8 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
+		public static readonly Texture2D whiteTexture = new Texture2D(4, 4, TextureFormat.RGB565, false);
+
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			this.width = width;
