@@ -12,14 +12,14 @@ public static class ChallengeSheet
     }
 
     private static readonly Dictionary<int, ChallengeData> ChallengeDatas = new Dictionary<int, ChallengeData>();
-    public static void Init(TextAsset specialActionsAsset, int count)
+    public static void Init(TextAsset challengeAsset, int count)
     {
         if(ChallengeDatas.Count == 0)
         {
-            Util.CsvLoader actionCsv = new Util.CsvLoader(specialActionsAsset);
+            Util.CsvLoader challengeCsv = new Util.CsvLoader(challengeAsset);
             for(int i = 1; i <= count; i++)
             {
-                Load(i, actionCsv);
+                Load(i, challengeCsv);
             }
         }
     }
@@ -34,12 +34,12 @@ public static class ChallengeSheet
     }
     
 
-    private static void Load(int id, Util.CsvLoader achivementCsv)
+    private static void Load(int id, Util.CsvLoader challengeCsv)
     {
-        int type = int.Parse(achivementCsv.GetDataByRowAndCol(id, 1));
-        int para1 = int.Parse(achivementCsv.GetDataByRowAndCol(id, 2));
-        int para2 = int.Parse(achivementCsv.GetDataByRowAndCol(id, 3));
-        int reward = int.Parse(achivementCsv.GetDataByRowAndCol(id, 4));
+        int type = int.Parse(challengeCsv.GetDataByRowAndCol(id, 1));
+        int para1 = int.Parse(challengeCsv.GetDataByRowAndCol(id, 2));
+        int para2 = int.Parse(challengeCsv.GetDataByRowAndCol(id, 3));
+        int reward = int.Parse(challengeCsv.GetDataByRowAndCol(id, 4));
         
         
         ChallengeData data = new ChallengeData
