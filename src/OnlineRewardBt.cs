@@ -24,7 +24,7 @@ public class OnlineRewardBt : MonoBehaviour
 
                 int coin=Random.Range(GameBalance.OnlineTimeReward[level,0],GameBalance.OnlineTimeReward[level,1]);
                 SaveAndLoad.ChangeCoin(coin);
-                InitiateDialogs.ShowCommon(string.Format("Received"+" "+"{0}"+" "+"coins!",coin),
+                InitiateDialogs.ShowCommon(string.Format("Received {0} coins!",coin),
             	    new EventDelegate(() => {
                 	    InitiateDialogs.HideCommon();
                         InitiateDialogs.Instance.ShowContainer();
