@@ -105,7 +105,6 @@ public class ChallengeManager
 	public static string GetSpecialRewardSpriteName()
 	{
 		int currentChallenge = GetCurrentChallenge();
-		ChallengeSheet.ChallengeData data = ChallengeSheet.GetById(currentChallenge);
 		switch(currentChallenge)
 		{
 		case 5:
