@@ -6,7 +6,7 @@ namespace Util {
 	
 		public static void Combine (Transform root) {
 			var combines = new List<CombineInstance>();
-			var material = (Material) null;
+			Material material = null;
 			var bones = new List<Transform>();
 			var allbones = root.GetComponentsInChildren<Transform>();
 			var textures = new List<Texture2D>();
